@@ -53,9 +53,10 @@ public static class Game
             string[] at = token.Split('@'), pair = token.Split('='), click = pair[0].Split('.');
             if (at.Length == 2)
             {
+                var placed = Find(at[0]);
                 var p = at[1].Split(',').Select(Number).ToArray();
-                Find(at[0]).transform.position = new Vector3(p[0], p[1], p[2]);
-                Find(at[0]).GetComponent<Rigidbody>()?.velocity = Vector3.zero;
+                placed.transform.position = new Vector3(p[0], p[1], p[2]);
+                placed.GetComponent<Rigidbody>()?.velocity = Vector3.zero;
             }
             else if (click.Length == 2)
                 Find(click[0]).SendMessage(click[1], pair.Length == 2 ? pair[1] : null);

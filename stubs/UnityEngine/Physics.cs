@@ -53,13 +53,13 @@ namespace UnityEngine
             {
                 bool trigger = a.isTrigger || b.isTrigger, stays = contacts.Contains((a, b));
                 if (trigger)
-                    Tell(a, b, stays ? "OnTriggerStay" : "OnTriggerEnter");
+                    Tell(a, b, stays ? "OnTriggerStay" : "OnTriggerEnter", true);
                 else if (!stays)
-                    Tell(a, b, "OnCollisionEnter");
+                    Tell(a, b, "OnCollisionEnter", false);
             }
             foreach (var (a, b) in contacts.Where(pair => !now.Contains(pair)))
                 if (a.isTrigger || b.isTrigger)
-                    Tell(a, b, "OnTriggerExit");
+                    Tell(a, b, "OnTriggerExit", true);
             contacts = now;
         }
 
@@ -86,9 +86,8 @@ namespace UnityEngine
         static bool Overlaps(Collider c, Vector3 min, Vector3 max) =>
             c.min.x < max.x && min.x < c.max.x && c.min.y < max.y && min.y < c.max.y && c.min.z < max.z && min.z < c.max.z;
 
-        static void Tell(Collider a, Collider b, string message)
+        static void Tell(Collider a, Collider b, string message, bool trigger)
         {
-            bool trigger = message != "OnCollisionEnter";
             a.gameObject.Send(message, trigger ? b : (object)new Collision { gameObject = b.gameObject });
             b.gameObject.Send(message, trigger ? a : (object)new Collision { gameObject = a.gameObject });
         }
