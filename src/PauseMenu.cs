@@ -39,6 +39,7 @@ public class PauseMenu : MonoBehaviour
     public void Resume(){
         Time.timeScale = 1f;
         pauseMenu.SetActive(false);
+        SoundOptionsMenu.SetActive(false);
         HUD.SetActive(true);
         GamePaused = false;
     }

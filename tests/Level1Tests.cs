@@ -243,6 +243,12 @@ public class Level1Tests
         Assert.Equal(0f, At("Player").x);
 
         Play("Escape");
+        Play("PauseMenu.SoundOptions");
+        Play("Escape");
+        Assert.False(Active("SoundOptions"));
+        Assert.True(Active("HUD"));
+
+        Play("Escape");
         Play("PauseMenu.QuitGame");
         Assert.True(Application.quitRequested);
         Play("PauseMenu.MainMenu");
