@@ -30,7 +30,7 @@ public class CamController : MonoBehaviour
         }else
         {
             // Starting at the first target with zero size keeps the origin out of the bounds.
-            var bounds = new Bounds(targets[0].position, Vector3.zero);;
+            var bounds = new Bounds(targets[0].position, Vector3.zero);
             for(int i= 0; i < targets.Count; i++){
                 bounds.Encapsulate(targets[i].position);
             }

@@ -27,6 +27,6 @@ public class Shoot : MonoBehaviour
     {
         float trapAngle = 0;
         // The bullet is given no velocity here and always gets the same fixed rotation.
-        GameObject bullet = Instantiate(bulletPrefab, shootingPoint.position, Quaternion.Euler(new Vector3(0f,0f,trapAngle)));
+        Instantiate(bulletPrefab, shootingPoint.position, Quaternion.Euler(new Vector3(0f,0f,trapAngle)));
     }
 }
