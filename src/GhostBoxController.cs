@@ -4,7 +4,7 @@ using UnityEngine;
 public class GhostBoxController : MonoBehaviour
 {
     public bool caught;
-    private bool playerHit;
+    private bool ghostHit;
     public bool hook;
     public Vector3 boxPosition;
     public GameObject rope;
@@ -54,7 +54,7 @@ public void PutBox(){
 public void CaughtBox(){
     if (Input.GetKeyDown(KeyCode.E)){
         // The box must be free of a rope and the ghost must be inside the trigger.
-        if(!caught && playerHit && !hook){
+        if(!caught && ghostHit && !hook){
             caught = true;
         }
     }
@@ -65,14 +65,14 @@ public void CaughtBox(){
         /// </summary>
         public void OnTriggerEnter(Collider other) {
         if (other.CompareTag("Ghost")) {
-              playerHit = true;
+              ghostHit = true;
 
         }
         
     }
     public void OnTriggerExit(Collider other) {
         if (other.CompareTag("Ghost")) {
-              playerHit = false;
+              ghostHit = false;
 
         }
     }
